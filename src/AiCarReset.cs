@@ -1,0 +1,151 @@
+using System;
+using UnityEngine;
+using System.Collections;
+using UnityScript.Lang;
+using Extensions = UnityScript.Lang.Extensions;
+
+/// <summary>
+/// Flattens the route to its waypoints, follows it, and puts the car back on the track when it
+/// stops moving or faces against the route.
+/// </summary>
+[Serializable]
+public class AiCarReset : MonoBehaviour
+{
+	public GameObject waypointContainer;
+
+	private Transform[] waypoints;
+
+	private int currentWaypoint;
+
+	public Transform wayPoint;
+
+	public int myWayPoint;
+
+	public float dist = 5;
+
+	private bool reset = true;
+
+	public int mag;
+
+	public int MaxAngle = 90;
+
+	public int angle;
+
+	public AiCarReset() {
+	}
+
+	public virtual void Start ()
+	{
+		waypointContainer = GameObject.Find("WayPoint Container");
+		GetWaypoints();
+		StartCoroutine(StartReset());
+	}
+
+	public virtual void Update ()
+	{
+		NavigateTowardsWaypoint();
+		// Turned more than MaxAngle (90 by default) from the passed waypoint's heading counts as
+		// driving the wrong way.
+		angle = (int) Vector3.Angle(wayPoint.transform.forward, transform.forward);
+		if (angle > MaxAngle)
+			StartCoroutine(WrongWayReset());
+	}
+
+	public virtual void GetWaypoints ()
+	{
+		Transform[] transforms = null;
+		// GetComponentsInChildren also returns the container itself, so the loop below moves only
+		// the other transforms to the front, in hierarchy order.
+		waypoints = waypointContainer.GetComponentsInChildren<Transform>();
+		int i = 0;
+		transforms = waypointContainer.GetComponentsInChildren<Transform>();
+		Transform[] transforms1 = transforms;
+		for (int k = 0; k < ((System.Array) transforms1).Length; k++)
+		{
+			Transform transform1 = transforms1[k];
+			if (transform1 != waypointContainer.transform)
+			{
+				waypoints[i] = transform1;
+				i++;
+			}
+		}
+	}
+
+	public virtual void NavigateTowardsWaypoint ()
+	{
+		// The target is lifted to the car's own height, so only horizontal distance is compared
+		// with dist.
+		Vector3 vector = transform.InverseTransformPoint(new Vector3(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z));
+		// wayPoint is the waypoint already passed. It is the reset spot and the heading for the
+		// wrong-way check. At index 0 it falls back to the current one.
+		if (currentWaypoint > 0)
+			wayPoint = waypoints[currentWaypoint - 1];
+		else
+			wayPoint = waypoints[currentWaypoint];
+		if (vector.magnitude < dist)
+		{
+			currentWaypoint++;
+			myWayPoint++;
+			// The route loops back to 0, but myWayPoint keeps counting up.
+			if (currentWaypoint >= Extensions.get_length(waypoints))
+				currentWaypoint = 0;
+		}
+	}
+
+	public virtual void ResetCar ()
+	{
+		Debug.Log ("AI_CarReset");
+		transform.position = wayPoint.position;
+		transform.rotation =  wayPoint.rotation;
+		CheckReset();
+	}
+
+	/// <summary>
+	/// Positions are truncated to whole units and compared 3 seconds apart. For example, x 10.2 and
+	/// 10.9 both become 10, so movement within a unit counts as stuck. Either branch starts the
+	/// check again, so it keeps looping.
+	/// </summary>
+	public virtual IEnumerator AutoReset ( Vector3 mypos  )
+	{
+		int x = 0;
+		int y = 0;
+		int z = 0;
+		x = (int) mypos.x;
+		y = (int) mypos.y;
+		z = (int) mypos.z;
+		yield return new WaitForSeconds(((float) 3));
+		int newx = 0;
+		int newy = 0;
+		int newz = 0;
+		newx = (int) transform.position.x;
+		newy = (int) transform.position.y;
+		newz = (int) transform.position.z;
+		if (x == newx && y == newy && z == newz)
+			ResetCar();
+		else
+			CheckReset();
+	}
+
+	public virtual void CheckReset ()
+	{
+		StartCoroutine(AutoReset(transform.position));
+	}
+
+	public virtual IEnumerator StartReset ()
+	{
+		// The first stuck check waits 10 seconds.
+		yield return new WaitForSeconds(((float) 10));
+		StartCoroutine(AutoReset(transform.position));
+	}
+
+	public virtual IEnumerator WrongWayReset ()
+	{
+		yield return new WaitForSeconds(((float) 2));
+		ResetCar();
+	}
+
+    public virtual void Main()
+    {
+        ;
+    }
+}
