@@ -119,13 +119,13 @@ public class CarLocked : MonoBehaviour {
 				
 				TotalCredits = PlayerPrefs.GetInt("Money");
 				
-				// Buying needs strictly more credits than the price. With 1000 credits, a 1000 car
-				// only plays Click.
-				if(TotalCredits > CarPrice && locked){
+				// Exactly the price is enough, as in the newer garage. With 1000 credits, a 1000 car
+				// is bought and leaves 0.
+				if(TotalCredits >= CarPrice && locked){
 				Camera.main.SendMessage("Buy");
 				PlayerPrefs.SetString(CarName,"Unlocked");
-				// Credits are stored as int, and the check above keeps the difference positive.
-				// For example, 5000 - 1200 = 3800.
+				// Credits are stored as int, and the check above keeps the difference from going
+				// below 0. For example, 5000 - 1200 = 3800.
 				int tc = (int)(TotalCredits - CarPrice); //substract the amount of the car from our total credits
 				PlayerPrefs.SetInt("Money",tc); //upload new total amount of credits
 				locked = false; //the car is no longer locked
