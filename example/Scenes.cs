@@ -11,6 +11,11 @@ public static class Scenes
 	public static readonly Color[] palette = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(1, 1, 1) };
 	static readonly Color grey = new Color(0.5f, 0.5f, 0.5f);
 
+	static Scenes()
+	{
+		Host.onLoadLevel = level => Load(level);
+	}
+
 	/// <summary>Builds the scene anew and runs its first frame; false for a scene not known here.</summary>
 	public static bool Load(string scene)
 	{
@@ -18,7 +23,6 @@ public static class Scenes
 		if (build == null)
 			return false;
 		Host.Clear();
-		Host.onLoadLevel = level => Load(level);
 		build();
 		Host.Frame();
 		return true;
