@@ -64,12 +64,9 @@ public static class Scenes
 		return camera;
 	}
 
-	static GameObject[] Three(string name, Action<GameObject, int> dress = null)
+	static GameObject[] Three(string name)
 	{
-		GameObject[] made = Enumerable.Range(0, 3).Select(i => Obj(name + i, false)).ToArray();
-		for (int i = 0; i < 3 && dress != null; i++)
-			dress(made[i], i);
-		return made;
+		return Enumerable.Range(0, 3).Select(i => Obj(name + i, false)).ToArray();
 	}
 
 	static GameObject[] BuyMenus(string name, Action<GameObject, int> button)
