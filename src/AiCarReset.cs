@@ -47,7 +47,7 @@ public class AiCarReset : MonoBehaviour
 		// Turned more than MaxAngle (90 by default) from the passed waypoint's heading counts as
 		// driving the wrong way.
 		angle = (int) Vector3.Angle(wayPoint.transform.forward, transform.forward);
-		if (angle > MaxAngle)
+		if (angle > MaxAngle && reset)
 			StartCoroutine(WrongWayReset());
 	}
 
@@ -97,13 +97,12 @@ public class AiCarReset : MonoBehaviour
 		Debug.Log ("AI_CarReset");
 		transform.position = wayPoint.position;
 		transform.rotation =  wayPoint.rotation;
-		CheckReset();
 	}
 
 	/// <summary>
 	/// Positions are truncated to whole units and compared 3 seconds apart. For example, x 10.2 and
-	/// 10.9 both become 10, so movement within a unit counts as stuck. Either branch starts the
-	/// check again, so it keeps looping.
+	/// 10.9 both become 10, so movement within a unit counts as stuck. The check then starts again,
+	/// so it keeps looping.
 	/// </summary>
 	public virtual IEnumerator AutoReset ( Vector3 mypos  )
 	{
@@ -122,8 +121,7 @@ public class AiCarReset : MonoBehaviour
 		newz = (int) transform.position.z;
 		if (x == newx && y == newy && z == newz)
 			ResetCar();
-		else
-			CheckReset();
+		CheckReset();
 	}
 
 	public virtual void CheckReset ()
@@ -140,8 +138,10 @@ public class AiCarReset : MonoBehaviour
 
 	public virtual IEnumerator WrongWayReset ()
 	{
+		reset = false;
 		yield return new WaitForSeconds(((float) 2));
 		ResetCar();
+		reset = true;
 	}
 
     public virtual void Main()

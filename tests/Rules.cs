@@ -88,6 +88,15 @@ public class Rules : SceneTest
 	}
 
 	[Fact]
+	public void AWrongWayCarIsResetOnceAndStartsNoSecondStuckCheck()
+	{
+		Do("load Race", "move AICar 0 0 30 180", "wait 1.5", "move AICar 0 0 30 0", "wait 0.8");
+		Assert.Equal(new Vector3(0, 0, 0), Scenes.Get("AICar").transform.position);
+		Do("move AICar 0 0 20 0", "wait 7");
+		Assert.Equal(new Vector3(0, 0, 20), Scenes.Get("AICar").transform.position);
+	}
+
+	[Fact]
 	public void NoConnectionShowsTheOnlinePrompt()
 	{
 		Scenes.url = "http://127.0.0.1:" + Jobs.FreePort() + "/";
