@@ -316,12 +316,15 @@ public static class Scenes
 		}
 		GameObject ai = Obj("AICar");
 		ai.AddComponent<AiCarReset>();
-		Paint(ai, "AICar").isAI = true;
+		SetGetColor aiPaint = Paint(ai, "AICar");
+		aiPaint.isAI = true;
 
 		GameObject player = Obj("PlayerCar");
 		player.tag = "Player";
 		player.transform.position = new Vector3(0, 0, -20);
 		SetGetColor paint = Paint(player, "PlayerCar");
+		// Both cars are one model, so they come with one body material.
+		aiPaint.Body = aiPaint.CarBodyMesh.material = paint.Body;
 		paint.FL_Rims = Three("FL_Rim");
 		paint.FR_Rims = Three("FR_Rim");
 		paint.BL_Rims = Three("BL_Rim");

@@ -122,8 +122,9 @@ public class SetGetColor : MonoBehaviour {
 	
 	}else{
 		// The integer Random.Range excludes its max, so any index from 0 to Length-1 can come up.
-		// This writes to sharedMaterial, which every renderer using that material shows.
-		CarBodyMesh.sharedMaterial.SetColor("_Color",Colors[Random.Range(0,Colors.Length)]);
+		// Each AI car paints its own copy of Body, so cars sharing that material keep their colours.
+		Body = new Material(Body);
+		Body.SetColor("_Color",Colors[Random.Range(0,Colors.Length)]);
 		CarHood.material = Body;
 		CarBodyMesh.material = Body;
 	}

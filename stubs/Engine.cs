@@ -321,13 +321,23 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class Material : Object
 	{
 		/// <summary>The "_Color" property.</summary>
 		public Color color;
+
+		public Material()
+		{
+		}
+
+		/// <summary>A copy of source, its name and colour.</summary>
+		public Material(Material source)
+		{
+			name = source.name;
+			color = source.color;
+		}
 
 		public void SetColor(string propertyName, Color value)
 		{

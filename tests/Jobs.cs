@@ -314,6 +314,7 @@ public class Jobs : SceneTest
 		Hidden("FL_Rim0", "BR_Rim0", "FL_Tire0", "BR_Tire0", "PlayerSpoiler0");
 		Assert.Contains(Of<Renderer>("AICarMesh").material.color, Scenes.palette);
 		Assert.Same(Of<Renderer>("AICarMesh").material, Of<Renderer>("AICarHood").material);
+		Assert.NotSame(Of<Renderer>("AICarMesh").material, Of<Renderer>("PlayerCarMesh").material);
 	}
 
 	[Fact]
