@@ -202,7 +202,9 @@ public class CarLockedNew : MonoBehaviour {
 		Rims[sr].SetActive(true); 
 		}
 		else{
-		// With no saved rim, index 0 is shown, the default made owned in Awake.
+		// With no saved rim, only index 0 is shown, the default made owned in Awake.
+		for(int x = 0; x < Rims.Length; x++)
+			Rims[x].SetActive(false);
 		Rims[0].SetActive(true); //selectedRim 0 is always on
 		}
 	
@@ -219,7 +221,9 @@ public class CarLockedNew : MonoBehaviour {
 		Tires[st].SetActive(true); 
 		}
 		else{
-		// With no saved tire, index 0 is shown, the default made owned in Awake.
+		// With no saved tire, only index 0 is shown, the default made owned in Awake.
+		for(int by = 0; by < Tires.Length; by++)
+			Tires[by].SetActive(false);
 		Tires[0].SetActive(true); //selectedRim 0 is always on
 		}
 	

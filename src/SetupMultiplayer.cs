@@ -36,6 +36,7 @@ public class SetupMultiplayer : MonoBehaviour {
 	EnemyData.SetActive(false);
 	VS.SetActive(false);
 	Prompt.SetActive(false);
+	RaceButton.SetActive(false);
 	
 	 ConnectingObj.SetActive(true);
 	// Every enable hides the result panels and restarts the whole sequence.
