@@ -53,16 +53,14 @@ public class AiCarReset : MonoBehaviour
 
 	public virtual void GetWaypoints ()
 	{
-		Transform[] transforms = null;
 		// GetComponentsInChildren also returns the container itself, so the loop below moves only
 		// the other transforms to the front, in hierarchy order.
 		waypoints = waypointContainer.GetComponentsInChildren<Transform>();
 		int i = 0;
-		transforms = waypointContainer.GetComponentsInChildren<Transform>();
-		Transform[] transforms1 = transforms;
-		for (int k = 0; k < ((System.Array) transforms1).Length; k++)
+		Transform[] transforms = waypointContainer.GetComponentsInChildren<Transform>();
+		for (int k = 0; k < transforms.Length; k++)
 		{
-			Transform transform1 = transforms1[k];
+			Transform transform1 = transforms[k];
 			if (transform1 != waypointContainer.transform)
 			{
 				waypoints[i] = transform1;
@@ -106,19 +104,13 @@ public class AiCarReset : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator AutoReset ( Vector3 mypos  )
 	{
-		int x = 0;
-		int y = 0;
-		int z = 0;
-		x = (int) mypos.x;
-		y = (int) mypos.y;
-		z = (int) mypos.z;
-		yield return new WaitForSeconds(((float) 3));
-		int newx = 0;
-		int newy = 0;
-		int newz = 0;
-		newx = (int) transform.position.x;
-		newy = (int) transform.position.y;
-		newz = (int) transform.position.z;
+		int x = (int) mypos.x;
+		int y = (int) mypos.y;
+		int z = (int) mypos.z;
+		yield return new WaitForSeconds(3);
+		int newx = (int) transform.position.x;
+		int newy = (int) transform.position.y;
+		int newz = (int) transform.position.z;
 		if (x == newx && y == newy && z == newz)
 			ResetCar();
 		CheckReset();
@@ -132,14 +124,14 @@ public class AiCarReset : MonoBehaviour
 	public virtual IEnumerator StartReset ()
 	{
 		// The first stuck check waits 10 seconds.
-		yield return new WaitForSeconds(((float) 10));
+		yield return new WaitForSeconds(10);
 		StartCoroutine(AutoReset(transform.position));
 	}
 
 	public virtual IEnumerator WrongWayReset ()
 	{
 		reset = false;
-		yield return new WaitForSeconds(((float) 2));
+		yield return new WaitForSeconds(2);
 		ResetCar();
 		reset = true;
 	}

@@ -38,7 +38,7 @@ public class AnimSpeed1 : MonoBehaviour
 		animation[Anim].normalizedTime = 1;
 		animation[Anim].speed = -Speed * 2;
 		animation.Play(Anim);
-		yield return new WaitForSeconds((float) animation[Anim].length);
+		yield return new WaitForSeconds(animation[Anim].length);
 		gameObject.SetActive(false);
 	}
 

@@ -121,9 +121,9 @@ public class BackButton : MonoBehaviour
             // The index is read again because the chosen car may have changed while browsing.
             CarToSelect = PlayerPrefs.GetInt("SelectedIndex");
             // Every car and spec panel is hidden first, so only the selected one is shown.
-            for (int i = 0;i < ((System.Array) CarInUse).Length;i = i + 1)
+            for (int i = 0;i < CarInUse.Length;i = i + 1)
                 CarInUse[i].SetActive(false);
-            for (int j = 0;j < ((System.Array) CarSpecs).Length;j = j + 1)
+            for (int j = 0;j < CarSpecs.Length;j = j + 1)
                 CarSpecs[j].SetActive(false);
             CarInUse[CarToSelect].SetActive(true);
             CarSpecs[CarToSelect].SetActive(true);

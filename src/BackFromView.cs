@@ -31,7 +31,7 @@ public class BackFromView : MonoBehaviour
 	{
 		// The main camera needs a parent with SpinInput. Turning it off stops manual orbiting
 		// before the camera snaps back to CamPos.
-		SpinInput si = (SpinInput) Camera.main.transform.parent.GetComponent<SpinInput>();
+		SpinInput si = Camera.main.transform.parent.GetComponent<SpinInput>();
 		si.enabled = false;
 		MoveCam();
 		BottomBar.SetActive(true);

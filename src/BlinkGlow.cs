@@ -34,7 +34,7 @@ public class BlinkGlow : MonoBehaviour
 	{
 		isAvailable = true;
 		gameObject.GetComponent<UIButton>().isEnabled = true;
-		yield return new WaitForSeconds((float) 0.5);
+		yield return new WaitForSeconds(0.5f);
 		gameObject.GetComponent<AnimSpeed>().isAvailable = true;
 		gameObject.GetComponent<AnimSpeed>().StartAnim();
 		EnemyObj.tag = "Available";
@@ -44,7 +44,7 @@ public class BlinkGlow : MonoBehaviour
 
 	public virtual IEnumerator StopBlink ()
 	{
-		yield return new WaitForSeconds((float) 0.5);
+		yield return new WaitForSeconds(0.5f);
 		animation.Stop();
 	}
 
@@ -88,7 +88,7 @@ public class BlinkGlow : MonoBehaviour
 		{
 			gameObject.GetComponent<UIButton>().isEnabled = true;
 			gameObject.GetComponent<BoxCollider>().enabled = true;
-			yield return new WaitForSeconds((float) 0.5);
+			yield return new WaitForSeconds(0.5f);
 			gameObject.GetComponent<AnimSpeed>().isAvailable = true;
 			gameObject.GetComponent<AnimSpeed>().StartAnim();
 		}

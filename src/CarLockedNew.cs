@@ -177,8 +177,7 @@ public class CarLockedNew : MonoBehaviour {
 		// Saved selected indexes must lie inside their part arrays. With no saved kit, no kit is
 		// shown.
 		if(PlayerPrefs.HasKey(CarName + "SelectedKit")){
-		int sk;
-		sk = PlayerPrefs.GetInt(CarName + "SelectedKit");
+		int sk = PlayerPrefs.GetInt(CarName + "SelectedKit");
 		//sk plays an important role in index
 		for(int g = 0; g < BodyKits.Length; g++)
 			BodyKits[g].SetActive(false);
@@ -194,8 +193,7 @@ public class CarLockedNew : MonoBehaviour {
 		PlayerPrefs.SetString(CarName + "Rim" + l.ToString(),"Locked");
 	
 	if(PlayerPrefs.HasKey(CarName + "SelectedRim")){
-		int sr;
-		sr = PlayerPrefs.GetInt(CarName + "SelectedRim");
+		int sr = PlayerPrefs.GetInt(CarName + "SelectedRim");
 		//sk plays an important role in index
 		for(int v = 0; v < Rims.Length; v++)
 			Rims[v].SetActive(false);
@@ -213,8 +211,7 @@ public class CarLockedNew : MonoBehaviour {
 		PlayerPrefs.SetString(CarName + "Tire" + m.ToString(),"Locked");
 	
 	if(PlayerPrefs.HasKey(CarName + "SelectedTire")){
-		int st;
-		st = PlayerPrefs.GetInt(CarName + "SelectedTire");
+		int st = PlayerPrefs.GetInt(CarName + "SelectedTire");
 		//sk plays an important role in index
 		for(int z = 0; z < Tires.Length; z++)
 			Tires[z].SetActive(false);
@@ -235,8 +232,7 @@ public class CarLockedNew : MonoBehaviour {
 	
 		// Spoilers, like kits, have no default. With none saved, all are hidden.
 		if(PlayerPrefs.HasKey(CarName + "SelectedSpoiler")){
-		int ss;
-		ss = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
+		int ss = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 		//sk plays an important role in index
 		for(int go = 0; go < Spoilers.Length; go++)
 			Spoilers[go].SetActive(false);
@@ -477,8 +473,7 @@ public class CarLockedNew : MonoBehaviour {
 		
 		//BODY KITS
 		if(PlayerPrefs.HasKey(CarName + "SelectedKit")){
-		int sk;
-		sk = PlayerPrefs.GetInt(CarName + "SelectedKit");
+		int sk = PlayerPrefs.GetInt(CarName + "SelectedKit");
 		//sk plays an important role in index
 		for(int b = 0; b < BodyKits.Length; b++)
 			BodyKits[b].SetActive(false);
@@ -494,8 +489,7 @@ public class CarLockedNew : MonoBehaviour {
 		
 		//RIMS
 		if(PlayerPrefs.HasKey(CarName + "SelectedRim")){
-		int sr;
-		sr = PlayerPrefs.GetInt(CarName + "SelectedRim");
+		int sr = PlayerPrefs.GetInt(CarName + "SelectedRim");
 		//sk plays an important role in index
 		for(int v = 0; v < Rims.Length; v++)
 			Rims[v].SetActive(false);
@@ -513,8 +507,7 @@ public class CarLockedNew : MonoBehaviour {
 		
 		//TIRES
 		if(PlayerPrefs.HasKey(CarName + "SelectedTire")){
-		int st;
-		st = PlayerPrefs.GetInt(CarName + "SelectedTire");
+		int st = PlayerPrefs.GetInt(CarName + "SelectedTire");
 		//sk plays an important role in index
 		for(int z = 0; z < Tires.Length; z++)
 			Tires[z].SetActive(false);
@@ -532,8 +525,7 @@ public class CarLockedNew : MonoBehaviour {
 		
 		//SPOILERS
 		if(PlayerPrefs.HasKey(CarName + "SelectedSpoiler")){
-		int ss;
-		ss = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
+		int ss = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
 		//sk plays an important role in index
 		for(int go = 0; go < Spoilers.Length; go++)
 			Spoilers[go].SetActive(false);

@@ -77,8 +77,7 @@ public class SetupMultiplayer : MonoBehaviour {
 	// Integer range, so the search lasts 3 to 12 seconds.
 	yield return new WaitForSeconds(Random.Range(3,13));
 	
-	int myLevel;
-	myLevel = Random.Range(0,Tracks.Length);
+	int myLevel = Random.Range(0,Tracks.Length);
 	// Tracks must not be empty. The chosen name is stored in LoadLevel.LevelName.
 	LoadLevel.LevelName = Tracks[myLevel];
 	GameManager.GameType = "Multiplayer";
