@@ -60,10 +60,10 @@ public class AiCarReset : MonoBehaviour
 		Transform[] transforms = waypointContainer.GetComponentsInChildren<Transform>();
 		for (int k = 0; k < transforms.Length; k++)
 		{
-			Transform transform1 = transforms[k];
-			if (transform1 != waypointContainer.transform)
+			Transform child = transforms[k];
+			if (child != waypointContainer.transform)
 			{
-				waypoints[i] = transform1;
+				waypoints[i] = child;
 				i++;
 			}
 		}
@@ -73,14 +73,14 @@ public class AiCarReset : MonoBehaviour
 	{
 		// The target is lifted to the car's own height, so only horizontal distance is compared
 		// with dist.
-		Vector3 vector = transform.InverseTransformPoint(new Vector3(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z));
+		Vector3 relativePosition = transform.InverseTransformPoint(new Vector3(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z));
 		// wayPoint is the waypoint already passed. It is the reset spot and the heading for the
 		// wrong-way check. At index 0 it falls back to the current one.
 		if (currentWaypoint > 0)
 			wayPoint = waypoints[currentWaypoint - 1];
 		else
 			wayPoint = waypoints[currentWaypoint];
-		if (vector.magnitude < dist)
+		if (relativePosition.magnitude < dist)
 		{
 			currentWaypoint++;
 			myWayPoint++;

@@ -194,7 +194,7 @@ public class CarLockedNew : MonoBehaviour {
 	
 	if(PlayerPrefs.HasKey(CarName + "SelectedRim")){
 		int sr = PlayerPrefs.GetInt(CarName + "SelectedRim");
-		//sk plays an important role in index
+		//sr plays an important role in index
 		for(int v = 0; v < Rims.Length; v++)
 			Rims[v].SetActive(false);
 		Rims[sr].SetActive(true); 
@@ -212,15 +212,15 @@ public class CarLockedNew : MonoBehaviour {
 	
 	if(PlayerPrefs.HasKey(CarName + "SelectedTire")){
 		int st = PlayerPrefs.GetInt(CarName + "SelectedTire");
-		//sk plays an important role in index
+		//st plays an important role in index
 		for(int z = 0; z < Tires.Length; z++)
 			Tires[z].SetActive(false);
 		Tires[st].SetActive(true); 
 		}
 		else{
 		// With no saved tire, only index 0 is shown, the default made owned in Awake.
-		for(int by = 0; by < Tires.Length; by++)
-			Tires[by].SetActive(false);
+		for(int i = 0; i < Tires.Length; i++)
+			Tires[i].SetActive(false);
 		Tires[0].SetActive(true); //selectedRim 0 is always on
 		}
 	
@@ -233,14 +233,14 @@ public class CarLockedNew : MonoBehaviour {
 		// Spoilers, like kits, have no default. With none saved, all are hidden.
 		if(PlayerPrefs.HasKey(CarName + "SelectedSpoiler")){
 		int ss = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
-		//sk plays an important role in index
-		for(int go = 0; go < Spoilers.Length; go++)
-			Spoilers[go].SetActive(false);
+		//ss plays an important role in index
+		for(int i = 0; i < Spoilers.Length; i++)
+			Spoilers[i].SetActive(false);
 		Spoilers[ss].SetActive(true); 
 		}
 		else{
-		for(int hy = 0; hy < Spoilers.Length; hy++)
-			Spoilers[hy].SetActive(false);
+		for(int i = 0; i < Spoilers.Length; i++)
+			Spoilers[i].SetActive(false);
 		}
 		
 		}
@@ -490,7 +490,7 @@ public class CarLockedNew : MonoBehaviour {
 		//RIMS
 		if(PlayerPrefs.HasKey(CarName + "SelectedRim")){
 		int sr = PlayerPrefs.GetInt(CarName + "SelectedRim");
-		//sk plays an important role in index
+		//sr plays an important role in index
 		for(int v = 0; v < Rims.Length; v++)
 			Rims[v].SetActive(false);
 		Rims[sr].SetActive(true); 
@@ -508,36 +508,36 @@ public class CarLockedNew : MonoBehaviour {
 		//TIRES
 		if(PlayerPrefs.HasKey(CarName + "SelectedTire")){
 		int st = PlayerPrefs.GetInt(CarName + "SelectedTire");
-		//sk plays an important role in index
+		//st plays an important role in index
 		for(int z = 0; z < Tires.Length; z++)
 			Tires[z].SetActive(false);
 		Tires[st].SetActive(true); 
 		}
 		else{
 		// All tires are hidden first, so only tire 0 stays visible.
-		for(int by = 0; by < Tires.Length; by++)
-			Tires[by].SetActive(false);
+		for(int i = 0; i < Tires.Length; i++)
+			Tires[i].SetActive(false);
 		Tires[0].SetActive(true); //selectedRim 0 is always on
 		}
 	
-		for(int @do = 0; @do < TiresBuyMenu.Length; @do++)
-			TiresBuyMenu[@do].SetActive(false);
+		for(int i = 0; i < TiresBuyMenu.Length; i++)
+			TiresBuyMenu[i].SetActive(false);
 		
 		//SPOILERS
 		if(PlayerPrefs.HasKey(CarName + "SelectedSpoiler")){
 		int ss = PlayerPrefs.GetInt(CarName + "SelectedSpoiler");
-		//sk plays an important role in index
-		for(int go = 0; go < Spoilers.Length; go++)
-			Spoilers[go].SetActive(false);
+		//ss plays an important role in index
+		for(int i = 0; i < Spoilers.Length; i++)
+			Spoilers[i].SetActive(false);
 		Spoilers[ss].SetActive(true); 
 		}
 		else{
-		for(int hz = 0; hz < Spoilers.Length; hz++)
-			Spoilers[hz].SetActive(false);
+		for(int i = 0; i < Spoilers.Length; i++)
+			Spoilers[i].SetActive(false);
 		}
 	
-		for(int ia = 0; ia < SpoilersBuyMenu.Length; ia++)
-			SpoilersBuyMenu[ia].SetActive(false);
+		for(int i = 0; i < SpoilersBuyMenu.Length; i++)
+			SpoilersBuyMenu[i].SetActive(false);
 		
 	}
 	
