@@ -138,6 +138,5 @@ public class AiCarReset : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }

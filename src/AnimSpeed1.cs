@@ -44,6 +44,5 @@ public class AnimSpeed1 : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }

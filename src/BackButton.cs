@@ -216,6 +216,5 @@ public class BackButton : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }

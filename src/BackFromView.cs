@@ -24,7 +24,6 @@ public class BackFromView : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		;
 	}
 
 	public virtual void OnClick ()
@@ -49,6 +48,5 @@ public class BackFromView : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }

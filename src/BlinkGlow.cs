@@ -23,7 +23,6 @@ public class BlinkGlow : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		;
 	}
 
 	/// <summary>
@@ -96,6 +95,5 @@ public class BlinkGlow : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }

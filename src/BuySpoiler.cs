@@ -15,7 +15,6 @@ public class BuySpoiler : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		;
 	}
 
 	public virtual void OnClick ()
@@ -26,6 +25,5 @@ public class BuySpoiler : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }
